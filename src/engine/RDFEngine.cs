@@ -24,13 +24,13 @@ namespace com.tr.tms.abstractionLayer.engine
 
         private void CreateTheClasses(MemoryStore store, Dictionary<string, CalaisObject> classesMap)
         {
-            MemoryStore untypedStore = new MemoryStore();
+            MemoryStore typedStore = new MemoryStore();
 
             // Copies only rdf:type triples into a separate store; each becomes one object whose id
             // is the subject and whose type is the object.
-            store.Select(new SelectFilter { Predicates = new Entity[] { TYPE } }, untypedStore);
+            store.Select(new SelectFilter { Predicates = new Entity[] { TYPE } }, typedStore);
            
-            foreach (Statement typedStatement in untypedStore)
+            foreach (Statement typedStatement in typedStore)
             {
                 try
                 {
