@@ -40,7 +40,7 @@ namespace com.tr.tms.abstractionLayer
         public string ToString()
         {
             StringBuilder sb = new StringBuilder();
-            sb.AppendFormat("{0}: {1} ", ("objectId"), ObjectId);
+            sb.AppendFormat("{0}: {1} ", "objectId", ObjectId);
 
             return sb.ToString();
         }

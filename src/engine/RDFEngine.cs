@@ -191,8 +191,7 @@ namespace com.tr.tms.abstractionLayer.engine
             // subjects would be filed as external links.
             CreateTheClasses(memoryStore, classesMap);
             AddDataToClasses(memoryStore, classesMap);
-            CalaisModel model = CreateCalaisModel(classesMap);
-            return model;
+            return CreateCalaisModel(classesMap);
         }
         protected static readonly ILog log = LogManager.GetLogger(typeof(RDFEngine));
     }
